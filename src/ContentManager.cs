@@ -358,7 +358,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 					removeChild();
 					if (videoObject != null)
 					{
-						Destroy(GetComponent("VideoPlaybackBehaviour"));
+						Destroy(videoObject.GetComponent("VideoPlaybackBehaviour"));
 					}
 					if (audio != null)
 					{
