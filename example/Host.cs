@@ -5,6 +5,7 @@
 // It prints each command, each frame's screen when it differs from the last, and host events behind "* ".
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -27,9 +28,9 @@ public static class Host
 		sLastScreen = null;
 		StartServer();
 		AddScenes();
+		Engine.Reset();
 		Action<string> print = message => sOutput.WriteLine("* " + message);
 		Engine.Reported += print;
-		Engine.Reset();
 		Engine.LoadScene(scene);
 		Step();
 		string line;
@@ -52,11 +53,11 @@ public static class Host
 
 	static void Command(string[] words)
 	{
-		float[] n = words.Skip(1).Select(w => float.TryParse(w, out float value) ? value : 0).ToArray();
+		float[] n = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ? value : 0).ToArray();
 		switch (words[0])
 		{
 			case "wait":
-				for (int i = 0; i < Math.Round(n[0] / Time.deltaTime); i++) Frame();
+				for (int i = 0; i < Math.Round(n[0] / Time.deltaTime); i++) Step();
 				return;
 			case "tap":
 				Input.mouseUp = true;
