@@ -70,7 +70,7 @@ public static class Host
 				Input.touches = new[] { new Touch { position = new Vector2(n[2], Screen.height - n[3]), phase = TouchPhase.Ended } };
 				break;
 			case "key":
-				Input.key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
+				Input.key = Input.keyDown = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
 				break;
 			case "scan":
 				foreach (CloudRecoBehaviour reco in UnityEngine.Object.FindObjectsOfType(typeof(CloudRecoBehaviour))) reco.Recognise(words[1]);
@@ -91,14 +91,15 @@ public static class Host
 		Frame();
 	}
 
-	// One frame of input, then one more for a scene that it loaded.
+	// One frame of input, then one more for a scene that it loaded or a key still held.
 	static void Frame()
 	{
 		bool loaded = Step();
 		Input.mouseUp = false;
-		Input.key = KeyCode.None;
+		Input.keyDown = KeyCode.None;
 		Input.touches = new Touch[0];
-		if (loaded && !Engine.Quitting) Step();
+		if ((loaded || Input.key != KeyCode.None) && !Engine.Quitting) Step();
+		Input.key = KeyCode.None;
 	}
 
 	static bool Step()

@@ -265,7 +265,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 				if (GUI.Button(new Rect(Screen.width - (button_width-5), 5, button_width-10, button_width-10), "",btnClose) && _webView != null)
 				{
 					showingHtml = false;
-					Destroy(_webView);
+					Destroy(_webView.gameObject);
 				}
 				
 			}
@@ -811,6 +811,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
     	
 		// Check if the download contains an error
 	    if (www.error != null) {
+	       Error3d();
 	       throw new UnityException("WWW download had an error: " + www.error);
 	    }
 		
@@ -864,6 +865,10 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 			mIsLoadingTarget3D = false;
 			mIsShowingTarget3D = true;
 		}
+		else
+		{
+			Error3d();
+		}
 	}
 
 	//* image
@@ -885,6 +890,10 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 			mIsShowingTargetImage = true;
 			StartCoroutine(loadAddressBookPicture(mTargetData.TargetIcon));
 			ShowImage();
+		}
+		else
+		{
+			Error3d();
 		}
 	}
 	//* audio
@@ -935,6 +944,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		if (mBundleInstance != null)
 		{
 			Destroy(mBundleInstance);
+			mAttached = false;
 		}
 	}
 	void Error3d()
@@ -991,7 +1001,9 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 	
 	private string GetTheDeviceID()
 	{
-		AndroidJavaObject TM = new AndroidJavaObject("android.telephony.TelephonyManager");
+		AndroidJavaClass AA1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject o1 = AA1.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject TM = o1.Call<AndroidJavaObject>("getSystemService", "phone");
 		
 		string imei = TM.Call <string>("getDeviceId");
 		

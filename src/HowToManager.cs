@@ -82,7 +82,7 @@ public class HowToManager : MonoBehaviour {
             }
 		}
 		
-		if(Input.GetKey(KeyCode.Escape)) 
+		if(Input.GetKeyDown(KeyCode.Escape)) 
 		{
 			Application.LoadLevel("Apps-MainMenu"); 
 		}
@@ -136,9 +136,11 @@ public class HowToManager : MonoBehaviour {
 		
 		maxSlide = adsData.Images.Count;
 		
-		if (adsData.Images != null) {
+		if (adsData.Images != null && maxSlide > 0) {
 			downloadImages = true;
 			StartCoroutine (getImages()); 
+		} else {
+			mHowToView.setIsLoading(false);
 		}
 	}
 	

@@ -25,7 +25,7 @@ public class InputController {
 			mTapPending = false;
 			if (SingleTapped != null) SingleTapped();
 		}
-		if (Input.GetKey(KeyCode.Escape) && BackButtonTapped != null) {
+		if (Input.GetKeyDown(KeyCode.Escape) && BackButtonTapped != null) {
 			BackButtonTapped();
 		}
 	}

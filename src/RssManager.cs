@@ -25,7 +25,7 @@ public class RssManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKey(KeyCode.Escape)) 
+		if(Input.GetKeyDown(KeyCode.Escape)) 
 		{
 			Application.LoadLevel("Apps-MainMenu");
 		}

@@ -1,6 +1,8 @@
 // Stand-in for the phone reached through AndroidJavaClass and AndroidJavaObject (a device): the activity's
 // addContact keeps the contacts and answers false for a name it has, call prints the number, and
-// TelephonyManager's getDeviceId answers this stand-in phone's id.
+// getSystemService("phone") gives the TelephonyManager, which has no constructor of its own, and whose
+// getDeviceId answers this stand-in phone's id.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,14 +10,22 @@ namespace UnityEngine
 	public class AndroidJavaObject
 	{
 		const string DeviceId = "990000000000001";
+		const string Telephony = "android.telephony.TelephonyManager";
 		static readonly HashSet<string> sContacts = new HashSet<string>();
+		readonly string mClassName;
 
-		public AndroidJavaObject(string className, params object[] args) { }
+		public AndroidJavaObject(string className, params object[] args)
+		{
+			if (className == Telephony) throw new AndroidJavaException("java.lang.NoSuchMethodError: no constructor of " + className);
+			mClassName = className;
+		}
+		AndroidJavaObject() { mClassName = Telephony; }
 
 		public T Call<T>(string methodName, params object[] args)
 		{
 			object result = null;
-			if (methodName == "getDeviceId") result = DeviceId;
+			if (methodName == "getSystemService" && (string)args[0] == "phone") result = new AndroidJavaObject();
+			if (methodName == "getDeviceId" && mClassName == Telephony) result = DeviceId;
 			if (methodName == "call") result = Dialled((string)args[0]);
 			if (methodName == "addContact")
 			{
@@ -31,6 +41,11 @@ namespace UnityEngine
 			Engine.Report("call " + number);
 			return true;
 		}
+	}
+
+	public class AndroidJavaException : Exception
+	{
+		public AndroidJavaException(string message) : base(message) { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -412,16 +412,18 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	/// <summary>The host sets the frame's input: touches, the mouse and the key held.</summary>
+	/// <summary>The host sets the frame's input: touches, the mouse, the key pressed and the key held.</summary>
 	public static class Input
 	{
 		public static Touch[] touches = new Touch[0];
 		public static Vector3 mousePosition;
 		public static bool mouseUp;
 		public static KeyCode key;
+		public static KeyCode keyDown;
 		public static int touchCount { get { return touches.Length; } }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static bool GetKey(KeyCode code) { return code != KeyCode.None && code == key; }
+		public static bool GetKeyDown(KeyCode code) { return code != KeyCode.None && code == keyDown; }
 	}
 
 	public static class Time

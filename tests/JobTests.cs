@@ -50,7 +50,9 @@ public class JobTests
 		Assert.Contains("label \"Pick-up from 160 million\" 20,190 440x40", Printed(output, "wait 0.1", 2));
 		Assert.DoesNotContain("Bandung", Printed(output, "wait 0.1", 2));
 		Assert.StartsWith("\n* scene Apps-MainMenu", Printed(output, "tap 30 30"));
-		Assert.StartsWith("\n* scene Apps-MainMenu", Printed(Run("Apps-Rss", "key Escape"), "key Escape"));
+		string back = Printed(Run("Apps-Rss", "key Escape"), "key Escape");
+		Assert.StartsWith("\n* scene Apps-MainMenu", back);
+		Assert.DoesNotContain("quit", back);
 	}
 
 	[Fact]
@@ -72,6 +74,16 @@ public class JobTests
 		Assert.DoesNotContain("spinner", again);
 		Assert.Contains("slide1.png", again.Split("> ")[0]);
 		Assert.StartsWith("\n* scene Apps-MainMenu", Printed(again, "key Escape"));
+		Assert.DoesNotContain("quit", again);
+
+		// Channel 2 has no slides: the loading ends.
+		AdsObjectInstace.getInstance().setItems(null);
+		Engine.AddScene("Apps-HowTo channel 2", () =>
+		{
+			Engine.LoadScene("Apps-HowTo");
+			((HowToManager)Object.FindObjectsOfType(typeof(HowToManager))[0]).ChannelID = "2";
+		});
+		Assert.Equal("\n[0.10s]\n", Printed(Run("Apps-HowTo channel 2", "wait 0.1"), "wait 0.1"));
 	}
 
 	[Fact]
@@ -86,6 +98,12 @@ public class JobTests
 		Assert.StartsWith("\n* page closed http://ar.example/pages/spring.html", Printed(output, "tap 449 30"));
 		Assert.StartsWith("\n* animation To2D AugmentationObject", Printed(output, "lost"));
 		Assert.StartsWith("\n* animation To3D AugmentationObject", Printed(output, "found"));
+		Assert.DoesNotContain("* error", output);
+
+		// A picture that can't be downloaded means rescan.
+		output = Run("Apps-LoadingScene", "scan 12; wait 0.1; scan 1; wait 0.1");
+		Assert.Equal("\n[0.15s]\n  button [home] 5,5 50x50", Printed(output, "wait 0.1"));
+		Assert.Contains("picture.png", Printed(output, "wait 0.1", 2));
 	}
 
 	[Fact]
@@ -147,12 +165,16 @@ public class JobTests
 	[Fact]
 	public void ThreeDObjectIsAttachedWhenFoundAndHiddenWhenLost()
 	{
-		string output = Run("Apps-LoadingScene", "scan 8; wait 0.1; found; lost; tap 449 30; scan 9; wait 0.1; scan 1; wait 0.1");
+		string output = Run("Apps-LoadingScene", "scan 8; wait 0.1; found; lost; tap 449 30; scan 8; wait 0.1; found; tap 449 30; "
+			+ "scan 9; wait 0.1; scan 11; wait 0.1; scan 1; wait 0.1");
 		Assert.StartsWith("\n* log Object3D:http://ar.example/files/car.bundle:Car", Printed(output, "wait 0.1"));
 		Assert.Contains("  object ContentManager/Car(Clone)", Printed(output, "found"));
 		Assert.DoesNotContain("Car(Clone)", Printed(output, "lost"));
-		Assert.Contains("* error The Object you want to instantiate is null.", Printed(output, "wait 0.1", 2));
-		Assert.Contains("picture.png", Printed(output, "wait 0.1", 3));
+		Assert.Contains("  object ContentManager/Car(Clone)", Printed(output, "found", 2));
+		Assert.Contains("* error The Object you want to instantiate is null.", Printed(output, "wait 0.1", 3));
+		Assert.StartsWith("\n* error WWW download had an error: 404 Not Found\n[", Printed(output, "wait 0.1", 4));
+		Assert.DoesNotContain("spinner", Printed(output, "wait 0.1", 4));
+		Assert.Contains("picture.png", Printed(output, "wait 0.1", 5));
 	}
 
 	[Fact]
