@@ -167,8 +167,8 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 						if(Physics.Raycast(_ray,out mHit,1000)){
 							if (checkHit(mHit, "TargetInformation"))
 							{
-								AndroidJavaClass AA1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		                		AndroidJavaObject o1 = AA1.GetStatic<AndroidJavaObject>("currentActivity");
+								AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		                		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
 								string strPhone = string.Empty;
 								for (int i = 0; i < mTargetData.Phones.Count; i++)
@@ -194,7 +194,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		
 								string strAddress = mTargetData.Address1 + "#" + mTargetData.Address2 + "#" + mTargetData.Address3;
 		
-								bool res = o1.Call<bool>("addContact", mTargetData.TargetTitle, strPhone, strEmail, strAddress, photo);
+								bool res = activity.Call<bool>("addContact", mTargetData.TargetTitle, strPhone, strEmail, strAddress, photo);
 								if (res)
 								{
 									showingMessage = true;
@@ -341,11 +341,11 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 					}
 					if (GUI.Button(new Rect(gap*4 + button_width*3, Screen.height - (button_width+15), button_width, button_width), "",btnCallCenter))
 					{
-						AndroidJavaClass AA1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                		AndroidJavaObject o1 = AA1.GetStatic<AndroidJavaObject>("currentActivity");
+						AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
 						string strPhone = (string)this.buttonLink[3];
-						bool res = o1.Call<bool>("call", strPhone);
+						bool res = activity.Call<bool>("call", strPhone);
 					}
 				}
 				
@@ -1001,11 +1001,11 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 	
 	private string GetTheDeviceID()
 	{
-		AndroidJavaClass AA1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject o1 = AA1.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject TM = o1.Call<AndroidJavaObject>("getSystemService", "phone");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject telephonyManager = activity.Call<AndroidJavaObject>("getSystemService", "phone");
 		
-		string imei = TM.Call <string>("getDeviceId");
+		string imei = telephonyManager.Call <string>("getDeviceId");
 		
 		return imei;
 	}
