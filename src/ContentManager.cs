@@ -345,7 +345,7 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
                 		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
 						string strPhone = (string)this.buttonLink[3];
-						bool res = activity.Call<bool>("call", strPhone);
+						activity.Call<bool>("call", strPhone);
 					}
 				}
 				
@@ -701,12 +701,11 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		}
 
 		JSONParser parsing = new JSONParser();
-		TargetData taData = parsing.ParseString(mJsonTargetInfo.text);
-		mTargetData = taData;
+		mTargetData = parsing.ParseString(mJsonTargetInfo.text);
 
 		mIsLoadingTargetData = false;
 		
-		if (taData.ErrorCode.Equals("0"))
+		if (mTargetData.ErrorCode.Equals("0"))
 		{
 			// menampilkan info yang sesuai target info
 			if (mTargetData.TargetType.Equals("3d"))
@@ -1005,8 +1004,6 @@ public class ContentManager : MonoBehaviour, ITrackableEventHandler
 		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaObject telephonyManager = activity.Call<AndroidJavaObject>("getSystemService", "phone");
 		
-		string imei = telephonyManager.Call <string>("getDeviceId");
-		
-		return imei;
+		return telephonyManager.Call <string>("getDeviceId");
 	}
 }
