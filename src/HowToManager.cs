@@ -127,8 +127,7 @@ public class HowToManager : MonoBehaviour {
 			yield return null;
 		}
 		AdsParser parser = new AdsParser();
-		AdsManager adData = parser.ParseString(mJsonAds.text);
-		adsData = adData;
+		adsData = parser.ParseString(mJsonAds.text);
 		string timestamp = PlayerPrefs.GetString("adsTimeStamp");
 		if (!adsData.TimeStamp.Equals(timestamp)) {
 			PlayerPrefs.SetString ("adsTimeStamp", adsData.TimeStamp);
@@ -145,12 +144,12 @@ public class HowToManager : MonoBehaviour {
 	}
 	
 	IEnumerator getImages() {
-		ImageAdsType imn = (ImageAdsType)adsData.Images [imageDownloadCount];
-		adsDownloader = new WWW (@imn.ImageUrl);
+		ImageAdsType imageAd = (ImageAdsType)adsData.Images [imageDownloadCount];
+		adsDownloader = new WWW (imageAd.ImageUrl);
 		while (!adsDownloader.isDone) {
 			yield return null;
 		}
-		imn.setImageTexture (adsDownloader.texture);
+		imageAd.setImageTexture (adsDownloader.texture);
 		imageDownloadCount++;
 		adsDownloader = null;
 		if (imageDownloadCount >= adsData.TotalAds) {
