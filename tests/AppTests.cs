@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job through the host example's commands, as README's start command runs them.
-public class JobTests
+// Each screen and target of the app through the host example's commands, as README's start command runs them.
+public class AppTests
 {
 	static string Run(string scene, string commands)
 	{
